@@ -4,29 +4,11 @@ using UnityEngine.UI;
 /// <summary>
 /// Plays the background music and sound effects, with music on or off stored in PlayerPrefs.
 /// </summary>
-public class EffectAudioSource : MonoBehaviour
+public partial class EffectAudioSource : MonoBehaviour
 {
-    private static EffectAudioSource mInstance;
-    public static EffectAudioSource Instance
-    {
-        get
-        {
-            if (mInstance == null)
-            {
-                mInstance = FindObjectOfType<EffectAudioSource>();
-            }
-            return mInstance;
-        }
-    }
-    public AudioSource VolumePlayer;
     public AudioClip ClipButton;
     public AudioClip ClipMusicMenu;
     public AudioClip ClipMusicGroundFloor;
-    public AudioClip ClipShoot;
-    void Start()
-    {
-        OnHandleMusic();
-    }
     public void OnHandleMusic()
     {
         // "Music" 1 means off and 2 means on; any other value is set to 2 and plays.
@@ -43,9 +25,5 @@ public class EffectAudioSource : MonoBehaviour
             PlayerPrefs.SetInt("Music", 2);
             VolumePlayer.Play();
         }
-    }
-    public void OnPlaySoundClick()
-    {
-        VolumePlayer.PlayOneShot(ClipButton);
     }
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class EffectAudioSource : MonoBehaviour
+public partial class EffectAudioSource : MonoBehaviour
 {
     private static EffectAudioSource mInstance;
 
@@ -30,6 +30,7 @@ public class EffectAudioSource : MonoBehaviour
         ClipShoot = Resources.Load<AudioClip>("Shoot");
         ClipButtonClick = Resources.Load<AudioClip>("ButtonClick");
         ClipNewTurn = Resources.Load<AudioClip>("NewTurn");
+        OnHandleMusic();
     }
 
     public void OnPlaySoundClick()

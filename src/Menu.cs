@@ -28,3 +28,52 @@ public abstract class Menu : MonoBehaviour
     // Implemented because of "Menu" is MonoBehaviour, so it can be abstract.
     public abstract void OnBackPressed();
 }
+
+/// <summary>
+/// Self-referencing generic, so each concrete menu type gets its own static Instance typed as
+/// itself.
+/// </summary>
+public abstract class Menu<T> : Menu where T : Menu<T>
+{
+    public static T Instance { get; private set; }
+
+    protected virtual void Awake()
+    {
+        Instance = (T)this;
+    }
+
+    protected virtual void OnDestroy()
+    {
+        Instance = null;
+    }
+
+    protected static void Open()
+    {
+        if (Instance == null)
+            MenuManager.Instance.CreateInstance<T>();
+        else
+            Instance.gameObject.SetActive(true);
+
+        MenuManager.Instance.OpenMenu(Instance);
+    }
+
+    protected static void Close()
+    {
+        if (Instance == null)
+            return;
+
+        MenuManager.Instance.CloseMenu(Instance);
+    }
+
+    public override void OnBackPressed()
+    {
+        if (!Cancelable)
+            return;
+
+        Close();
+    }
+
+    public override void OnMenuBecameVisible() { }
+
+    public override void OnMenuBecameInvisible() { }
+}
