@@ -13,8 +13,8 @@ public class ChooseStage : SimpleMenu<ChooseStage>
         Close();
         MainMenu.Close();
 
-        // The loading page is spawned at the background insert point after both menus have closed.
-        Instantiate(LevelManagerment.Instance.PageLoading, LevelManagerment.Instance.LocalInsertBackground.transform.position, LevelManagerment.Instance.LocalInsertBackground.transform.rotation);
+        // Starts the game after both menus have closed; StartGame spawns the loading page.
+        LevelManagerment.Instance.StartGame();
     }
 
 }

@@ -75,6 +75,7 @@ public class GoalController : MonoBehaviour
     }
     public void DisableListener()
     {
+        EventManager.Instance.RemoveListener<Event.GoalEvent>(OnPlayGoal);
     }
     private void OnDestroy()
     {

@@ -106,7 +106,7 @@ public class MainMenu : SimpleMenu<MainMenu>
 
     public void SelectStage()
     {
-        // Starts play directly and skips the loading page that ChooseStage spawns.
+        // Starts play directly, as ChooseStage does; StartGame spawns the loading page.
         MainMenu.Close();
         LevelManagerment.Instance.StartGame();
     }
