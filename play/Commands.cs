@@ -43,16 +43,15 @@ public static class Commands
     }
 
     // A button bound to public method M of T, on T's active object, or a static M. One argument is
-    // the rest of the line; several are separated by commas.
+    // the rest of the line (empty when none is given); several are separated by commas.
     private static void Click(string button, string argument)
     {
         string[] name = button.Split('.');
         Type type = Component(name[0]);
-        string[] given = argument == null ? new string[0] : new[] { argument };
-        foreach (MethodInfo method in type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy).Where(m => m.Name == name[1]))
+        foreach (MethodInfo method in type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy).Where(m => m.Name == name[1]).OrderBy(m => argument == null ? m.GetParameters().Length : -m.GetParameters().Length))
         {
             ParameterInfo[] parameters = method.GetParameters();
-            string[] text = parameters.Length > 1 && argument != null ? argument.Split(',').Select(a => a.Trim()).ToArray() : given;
+            string[] text = parameters.Length == 1 ? new[] { argument ?? "" } : argument == null ? new string[0] : argument.Split(',').Select(a => a.Trim()).ToArray();
             object[] args = text.Length == parameters.Length ? Convert(text, parameters) : null;
             if (args == null)
                 continue;
