@@ -30,13 +30,43 @@ public abstract class Game
         Assert.Contains(line, Engine.Output);
     }
 
-    protected static void NotSaw(string line)
+    protected static int Count(string line)
     {
-        Assert.DoesNotContain(line, Engine.Output);
+        return Engine.Output.Count(l => l == line);
     }
 
     protected static T Find<T>() where T : Object
     {
         return Object.FindObjectOfType<T>();
+    }
+
+    protected static GameObject Named(string name)
+    {
+        return Engine.Live().LastOrDefault(g => g.name == name);
+    }
+
+    protected static string Animation<T>() where T : Component
+    {
+        return Find<T>().GetComponent<Animator>().CurrentState;
+    }
+
+    // From the main menu into play, past the tutorial when it shows.
+    protected static void StartGame()
+    {
+        Run("wait 0.1", "click MainMenu.SelectStage", "wait 3.5");
+        if (Find<TutorialController>() != null)
+            Run("down 540 480", "up");
+    }
+
+    // A touch on the joystick at x (540 aims straight, 1080 wide to the left), then its release.
+    protected static void Shoot(int x)
+    {
+        Run("down " + x + " 480", "up");
+    }
+
+    protected static void UntilContact()
+    {
+        while (JoystickController.Instance.Shoot)
+            Engine.Frame();
     }
 }
