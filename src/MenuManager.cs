@@ -100,16 +100,8 @@ public class MenuManager : MonoBehaviour
 
     public void CloseMenu(Menu menu)
     {
-        if (MenuStack.Count == 0 || MenuStack.Peek() != menu)
-        {
-            Debug.LogError(menu.GetType().Name + " cannot be closed because it is not on top");
+        if (!CloseTop(MenuStack, menu, menu.DestroyWhenClosed))
             return;
-        }
-        MenuStack.Pop();
-        if (menu.DestroyWhenClosed)
-            Destroy(menu.gameObject);
-        else
-            menu.gameObject.SetActive(false);
 
         // Shows the menus under it again, down to the first one that hides those below.
         foreach (Menu under in MenuStack)
@@ -129,15 +121,22 @@ public class MenuManager : MonoBehaviour
 
     public void CloseDialog(Dialog dialog)
     {
-        if (DialogStack.Count == 0 || DialogStack.Peek() != dialog)
+        CloseTop(DialogStack, dialog, dialog.DestroyWhenClosed);
+    }
+
+    // Takes the top of a stack off, then destroys or hides it; only the top one can close.
+    private bool CloseTop<T>(Stack<T> stack, T top, bool destroy) where T : MonoBehaviour
+    {
+        if (stack.Count == 0 || stack.Peek() != top)
         {
-            Debug.LogError(dialog.GetType().Name + " cannot be closed because it is not on top");
-            return;
+            Debug.LogError(top.GetType().Name + " cannot be closed because it is not on top");
+            return false;
         }
-        DialogStack.Pop();
-        if (dialog.DestroyWhenClosed)
-            Destroy(dialog.gameObject);
+        stack.Pop();
+        if (destroy)
+            Destroy(top.gameObject);
         else
-            dialog.gameObject.SetActive(false);
+            top.gameObject.SetActive(false);
+        return true;
     }
 }
