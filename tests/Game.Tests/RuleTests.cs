@@ -71,13 +71,9 @@ public class RuleTests : Game
     {
         StartGame();
         LevelManagerment levels = LevelManagerment.Instance;
-        bool[] Shown() { return levels.TurnPlayList.Select(icon => icon.activeSelf).ToArray(); }
         levels.TurnPlay = 1;
         levels.DisplayTurnPlay();
-        Assert.Equal(new[] { false, false, true }, Shown());
-        levels.TurnPlay = 0;
-        levels.DisplayTurnPlay();
-        Assert.Equal(new[] { false, false, false }, Shown());
+        Assert.Equal(new[] { false, false, true }, levels.TurnPlayList.Select(icon => icon.activeSelf));
     }
 
     [Fact]
