@@ -33,8 +33,6 @@ namespace UnityEngine
         public AudioClip clip;
         [SerializeField] private bool Muted;
 
-        public bool isPlaying { get; private set; }
-
         public bool mute
         {
             get { return Muted; }
@@ -50,13 +48,11 @@ namespace UnityEngine
 
         public void Play()
         {
-            isPlaying = true;
             Report("plays " + Name(clip) + Silent());
         }
 
         public void Stop()
         {
-            isPlaying = false;
             Report("stops " + Name(clip));
         }
 

@@ -29,8 +29,6 @@ namespace UnityEngine
 
         public static bool operator !=(Object a, Object b) { return !(a == b); }
 
-        public static implicit operator bool(Object o) { return !Dead(o); }
-
         public override bool Equals(object other) { return ReferenceEquals(this, other); }
 
         public override int GetHashCode() { return Id; }
@@ -71,8 +69,6 @@ namespace UnityEngine
         private bool mActive = true;
         public string tag = "Untagged";
         public Transform transform { get; private set; }
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {

@@ -24,7 +24,6 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1;
         // A fixed step, so that runs repeat.
         public static float deltaTime { get { return Engine.Step * timeScale; } }
-        public static float time { get { return (float)Engine.Now; } }
     }
 
     public static class Debug
@@ -75,12 +74,6 @@ namespace UnityEngine
         {
             object value;
             return Saved().TryGetValue(key, out value) && value is int ? (int)value : defaultValue;
-        }
-
-        public static string GetString(string key, string defaultValue = "")
-        {
-            object value;
-            return Saved().TryGetValue(key, out value) && value is string ? (string)value : defaultValue;
         }
 
         public static void SetInt(string key, int value) { Saved()[key] = value; Save(); }

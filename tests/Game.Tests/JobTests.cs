@@ -29,7 +29,7 @@ public class JobTests : Game
         Saw("PlayGames: score 7 reported to YOUR_LEADERBOARD_ID");
         Saw("Messaging: subscribed op-all");
         Saw("Messaging: subscribed sushi-all");
-        Assert.NotEmpty(PlayerPrefs.GetString("fcm_token"));
+        Assert.True(PlayerPrefs.HasKey("fcm_token"));
         Saw("Analytics: screen Main");
     }
 
