@@ -20,11 +20,7 @@ namespace UnityEngine
 
         public void Play(string stateName)
         {
-            if (State != stateName)
-            {
-                State = stateName;
-                Report("plays " + stateName);
-            }
+            Change(ref State, stateName, "plays " + stateName);
         }
     }
 
@@ -36,14 +32,7 @@ namespace UnityEngine
         public bool mute
         {
             get { return Muted; }
-            set
-            {
-                if (Muted != value)
-                {
-                    Muted = value;
-                    Report(value ? "muted" : "unmuted");
-                }
-            }
+            set { Change(ref Muted, value, value ? "muted" : "unmuted"); }
         }
 
         public void Play()
@@ -109,14 +98,7 @@ namespace UnityEngine
         public int sortingOrder
         {
             get { return Order; }
-            set
-            {
-                if (Order != value)
-                {
-                    Order = value;
-                    Report("sorting order " + value);
-                }
-            }
+            set { Change(ref Order, value, "sorting order " + value); }
         }
     }
 
@@ -147,14 +129,7 @@ namespace UnityEngine.UI
         public float fillAmount
         {
             get { return Fill; }
-            set
-            {
-                if (Fill != value)
-                {
-                    Fill = value;
-                    Report("fill " + value.ToString(System.Globalization.CultureInfo.InvariantCulture));
-                }
-            }
+            set { Change(ref Fill, value, "fill " + value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
         }
     }
 
@@ -165,14 +140,7 @@ namespace UnityEngine.UI
         public string text
         {
             get { return Shown; }
-            set
-            {
-                if (Shown != value)
-                {
-                    Shown = value;
-                    Report("text \"" + value + "\"");
-                }
-            }
+            set { Change(ref Shown, value, "text \"" + value + "\""); }
         }
     }
 }

@@ -139,6 +139,16 @@ namespace UnityEngine
                 Engine.Print(name + ": " + what);
             }
         }
+
+        // Sets a state the player sees or hears, and reports it only when it changes.
+        internal void Change<T>(ref T state, T value, string what)
+        {
+            if (!EqualityComparer<T>.Default.Equals(state, value))
+            {
+                state = value;
+                Report(what);
+            }
+        }
     }
 
     public class MonoBehaviour : Component
