@@ -49,6 +49,12 @@ namespace UnityEngine
             return All.Where(g => g.Live).ToList();
         }
 
+        // Live objects that are active, with their parents.
+        internal static List<GameObject> Active()
+        {
+            return All.Where(g => g.Live && g.activeInHierarchy).ToList();
+        }
+
         public static void LoadScene(string name, Action build)
         {
             RunOnMain(() =>
@@ -105,7 +111,7 @@ namespace UnityEngine
             {
                 LastPoint = point;
                 // The topmost raycast target: the last made object with an Image or a handler.
-                Pressed = Live().LastOrDefault(g => g.activeInHierarchy && g.Components.Any(c => c is IEventSystemHandler || (c is Image && ((Image)c).raycastTarget)));
+                Pressed = Active().LastOrDefault(g => g.Components.Any(c => c is IEventSystemHandler || (c is Image && ((Image)c).raycastTarget)));
                 Deliver<IPointerDownHandler>(h => h.OnPointerDown(Data()));
             });
         }
@@ -189,12 +195,12 @@ namespace UnityEngine
 
         private static List<MonoBehaviour> Behaviours()
         {
-            return Live().Where(g => g.activeInHierarchy).SelectMany(g => g.Components.OfType<MonoBehaviour>()).ToList();
+            return Active().SelectMany(g => g.Components.OfType<MonoBehaviour>()).ToList();
         }
 
         private static void Physics()
         {
-            List<GameObject> active = Live().Where(g => g.activeInHierarchy).ToList();
+            List<GameObject> active = Active();
             foreach (Rigidbody2D body in active.SelectMany(g => g.Components.OfType<Rigidbody2D>()))
                 body.transform.position += (Vector3)body.velocity * Time.deltaTime;
             List<Collider2D> boxes = active.SelectMany(g => g.Components.OfType<Collider2D>()).ToList();

@@ -51,7 +51,7 @@ namespace UnityEngine
 
         public static Object FindObjectOfType(Type type)
         {
-            return Engine.Live().SelectMany(g => g.Components).FirstOrDefault(c => type.IsInstanceOfType(c) && c.gameObject.activeInHierarchy);
+            return Engine.Active().SelectMany(g => g.Components).FirstOrDefault(type.IsInstanceOfType);
         }
 
         public static void DontDestroyOnLoad(Object target)
