@@ -28,10 +28,11 @@ public class FootballerRunAside : MonoBehaviour
         {
             transform.position = LocalStart;
             SpeedReal = 0;
+            StopAllCoroutines();
         }
         else
         {
-            OnDestroyListener();
+            OnDestroy();
         }
     }
     void Update()
@@ -54,7 +55,7 @@ public class FootballerRunAside : MonoBehaviour
         yield return new WaitForSeconds(TimeDelayRun);
         SpeedReal = SpeedMove;
     }
-    private void OnDestroyListener()
+    private void OnDestroy()
     {
         EventManager.Instance.RemoveListener<Event.GoalEvent>(OnGoalTrue);
     }

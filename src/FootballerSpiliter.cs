@@ -11,6 +11,7 @@ public class FootballerSpiliter : MonoBehaviour
     public float SpeedMove;
     public Transform LocalMove;
     private Vector3 LocalStart;
+    private bool Moving;
 
     void Start()
     {
@@ -19,25 +20,38 @@ public class FootballerSpiliter : MonoBehaviour
 
     void Update()
     {
-        // Exact Vector3 equality holds only while the object sits exactly on an end point.
-        if (transform.position == LocalStart)
+        // Exact Vector3 equality holds only while the object sits exactly on an end point; one
+        // trip runs at a time.
+        if (transform.position == LocalStart && !Moving)
         {
             StartCoroutine(StartMove());
         }
-        if (transform.position == LocalMove.position)
+        if (transform.position == LocalMove.position && !Moving)
         {
             StartCoroutine(BackMove());
         }
     }
     IEnumerator StartMove()
     {
+        Moving = true;
         yield return new WaitForSeconds(2f);
-        // Each coroutine moves just one frame's distance.
-        transform.position = Vector3.MoveTowards(transform.position, LocalMove.position, SpeedMove * Time.deltaTime);
+        // One frame's distance a frame, until the end point is reached.
+        while (transform.position != LocalMove.position)
+        {
+            transform.position = Vector3.MoveTowards(transform.position, LocalMove.position, SpeedMove * Time.deltaTime);
+            yield return null;
+        }
+        Moving = false;
     }
     IEnumerator BackMove()
     {
+        Moving = true;
         yield return new WaitForSeconds(2f);
-        transform.position = Vector3.MoveTowards(transform.position, LocalStart, SpeedMove * Time.deltaTime);
+        while (transform.position != LocalStart)
+        {
+            transform.position = Vector3.MoveTowards(transform.position, LocalStart, SpeedMove * Time.deltaTime);
+            yield return null;
+        }
+        Moving = false;
     }
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 
 /// <summary>
 /// Moves the spider between its start point and LocalDrop, waiting TimeDrop seconds before each
-/// step.
+/// trip.
 /// </summary>
 public class SpiderController : MonoBehaviour
 {
@@ -15,6 +15,7 @@ public class SpiderController : MonoBehaviour
 
     private Vector3 LocalStart;
     private float TimeDropReset;
+    private bool Moving;
     // Use this for initialization
     void Start()
     {
@@ -25,13 +26,14 @@ public class SpiderController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Exact equality is reached because MoveTowards lands exactly on its target.
-        if (transform.position == LocalStart)
+        // Exact equality is reached because MoveTowards lands exactly on its target; one trip runs
+        // at a time.
+        if (transform.position == LocalStart && !Moving)
         {
             StartCoroutine(DropDown());
         }
 
-        if(transform.position == LocalDrop.position)
+        if(transform.position == LocalDrop.position && !Moving)
         {
             StartCoroutine(BackNest());
         }
@@ -40,15 +42,27 @@ public class SpiderController : MonoBehaviour
 
     IEnumerator DropDown()
     {
+        Moving = true;
         yield return new WaitForSeconds(TimeDrop);
-        transform.position = Vector3.MoveTowards(transform.position, LocalDrop.transform.position, SpeedDrop * Time.deltaTime);
+        while (transform.position != LocalDrop.transform.position)
+        {
+            transform.position = Vector3.MoveTowards(transform.position, LocalDrop.transform.position, SpeedDrop * Time.deltaTime);
+            yield return null;
+        }
+        Moving = false;
     }
 
 
     IEnumerator BackNest()
     {
+        Moving = true;
         yield return new WaitForSeconds(TimeDrop);
-        transform.position = Vector3.MoveTowards(transform.position, LocalStart, SpeedDrop * Time.deltaTime);
+        while (transform.position != LocalStart)
+        {
+            transform.position = Vector3.MoveTowards(transform.position, LocalStart, SpeedDrop * Time.deltaTime);
+            yield return null;
+        }
+        Moving = false;
     }
 
     

@@ -285,6 +285,12 @@ namespace UnityEngine
             return co;
         }
 
+        internal static void StopCoroutines(MonoBehaviour owner)
+        {
+            foreach (Coroutine co in Coroutines.Where(c => c.Owner == owner))
+                co.Done = true;
+        }
+
         private static void Advance(Coroutine co)
         {
             bool more = false;

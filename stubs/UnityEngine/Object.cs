@@ -157,6 +157,8 @@ namespace UnityEngine
         internal bool Started;
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
+
+        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
     }
 
     public class Transform : Component

@@ -222,6 +222,8 @@ public class JobTests : Game
         UnityEngine.Object.Instantiate(LevelManagerment.Instance.stages[1].levels[0], Vector3.zero, Quaternion.identity);
         Transform runner = Find<FootballerRunAside>().transform;
         Transform spiliter = Find<FootballerSpiliter>().transform;
+        // Slow enough that a trip outlasts the two-second wait.
+        spiliter.GetComponent<FootballerSpiliter>().SpeedMove = 1;
         Run("wait 0.9");
         Assert.Equal(new Vector3(-4, 2, 0), runner.position);
         Run("wait 0.6");
@@ -229,12 +231,15 @@ public class JobTests : Game
         EventManager.Instance.TriggerEvent(new GoalEvent(false));
         Assert.Equal(new Vector3(-4, 2, 0), runner.position);
         Assert.Equal(new Vector3(4, 3, 0), spiliter.position);
-        Run("wait 2.5");
+        Run("wait 0.9");
+        Assert.Equal(new Vector3(-4, 2, 0), runner.position);
         Assert.True(spiliter.position.x < 4);
-        Run("wait 1");
+        Run("wait 2.4");
         Assert.Equal(new Vector3(1.5f, 3, 0), spiliter.position);
-        Run("wait 1");
+        Run("wait 2");
         Assert.True(spiliter.position.x > 1.5f);
+        Run("wait 2.5");
+        Assert.Equal(new Vector3(4, 3, 0), spiliter.position);
     }
 
     [Fact]
@@ -243,13 +248,15 @@ public class JobTests : Game
         StartGame();
         UnityEngine.Object.Instantiate(LevelManagerment.Instance.stages[1].levels[1], Vector3.zero, Quaternion.identity);
         Transform spider = Find<SpiderController>().transform;
-        Run("wait 2");
+        // Slow enough that a trip outlasts the wait before it.
+        spider.GetComponent<SpiderController>().SpeedDrop = 2;
+        Run("wait 2.5");
         Assert.Equal(new Vector3(3, 3.5f, 0), spider.position);
         Assert.True(FootballerFearSpider.Instance.isFearing);
         Assert.Equal("FearLookUp", Animation<FootballerFearSpider>());
-        Run("wait 1.9");
+        Run("wait 2.2");
         Assert.Equal(new Vector3(3, 6, 0), spider.position);
-        Run("wait 0.7");
+        Run("wait 0.5");
         Assert.Equal("FearIdle", Animation<FootballerFearSpider>());
         Shoot(540);
         Assert.False(FootballerFearSpider.Instance.isFearing);
