@@ -56,12 +56,11 @@ public class GooglePlayGame : SingletonBehaviour<GooglePlayGame> {
     /// Update player best score
     /// </summary>
     public void UpdatePlayerBestScore(ulong score) {
-        // Nothing is sent while signed out; the stored GoalPoint is pushed, not the score
-        // argument.
+        // Nothing is sent while signed out.
         if (!Social.localUser.authenticated) {
             return;
         }
-        LevelManagerment.Instance.PushScore("YOUR_LEADERBOARD_ID", LevelManagerment.Instance.GoalPoint);
+        LevelManagerment.Instance.PushScore("YOUR_LEADERBOARD_ID", (int)score);
     }
 
     public void ShowLeaderboard() {

@@ -16,9 +16,10 @@ public class MainMenu : SimpleMenu<MainMenu>
     public int SpeedMove;
     private void Start()
     {
-        // The buttons always start in the sound-on state, because "SoundStatus" is not read here.
-        ButtonOffSound.SetActive(false);
-        ButtonOnSound.SetActive(true);
+        // The buttons show whether the theme is muted now; "SoundStatus" is not read here.
+        bool muted = ThemeAudioSource.Instance.GetComponent<AudioSource>().mute;
+        ButtonOffSound.SetActive(muted);
+        ButtonOnSound.SetActive(!muted);
 
         // Restores the saved goal total. GetInt returns 0 if the key is missing.
         LevelManagerment.Instance.GoalPoint = PlayerPrefs.GetInt("GoalPoint");

@@ -33,6 +33,11 @@ public class OneTracker : MonoBehaviour
     void Awake()
     {
         InitSingleTon();
+        // A copy that destroyed itself as a duplicate tracks no scenes.
+        if (instance != this)
+        {
+            return;
+        }
         // A scene is logged only when its name differs from the last one tracked, so reloading the
         // same scene logs nothing.
         SceneManager.sceneLoaded += (scene, mode) =>
