@@ -2,17 +2,17 @@ using UnityEngine;
 
 public class BackgroundController : MonoBehaviour {
 
-    private static BackgroundController mIstance;
+    private static BackgroundController mInstance;
     public static BackgroundController Instance
     {
         get
         {
             // Searched once and cached; still null when the scene has no BackgroundController.
-            if (mIstance == null)
+            if (mInstance == null)
             {
-                mIstance = FindObjectOfType<BackgroundController>();
+                mInstance = FindObjectOfType<BackgroundController>();
             }
-            return mIstance;
+            return mInstance;
         }
     }
 

@@ -15,18 +15,18 @@ public class FootballerFearSpider : MonoBehaviour
     public string EvenShoot;
 
     public Animator AnimatorController;
-    private static FootballerFearSpider mInstace;
+    private static FootballerFearSpider mInstance;
 
     #region Singleton
     public static FootballerFearSpider Instance
     {
         get
         {
-            if (mInstace == null)
+            if (mInstance == null)
             {
-                mInstace = FindObjectOfType<FootballerFearSpider>();
+                mInstance = FindObjectOfType<FootballerFearSpider>();
             }
-            return mInstace;
+            return mInstance;
         }
     }
     #endregion

@@ -32,7 +32,7 @@ public class OneTracker : MonoBehaviour
 
     void Awake()
     {
-        InitSingleTon();
+        InitSingleton();
         // A copy that destroyed itself as a duplicate tracks no scenes.
         if (instance != this)
         {
@@ -50,7 +50,7 @@ public class OneTracker : MonoBehaviour
         };
     }
 
-    private void InitSingleTon()
+    private void InitSingleton()
     {
         // A second copy destroys itself at once, so only one tracker receives scene events.
         if (instance != null && instance.GetInstanceID() != GetInstanceID())

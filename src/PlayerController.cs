@@ -9,7 +9,7 @@ using Event;
 public class PlayerController : MonoBehaviour
 {
     private static PlayerController mInstance;
-    private Animator AnimatiorController;
+    private Animator AnimatorController;
 
     //Animation 
     public string AnimationIdle;
@@ -21,7 +21,7 @@ public class PlayerController : MonoBehaviour
 
     private void Start()
     {
-        AnimatiorController = GetComponent<Animator>();
+        AnimatorController = GetComponent<Animator>();
         EventManager.Instance.AddListener<GoalEvent>(OnGoalEvent);
         EventManager.Instance.AddListener<PlayerStateEvent>(OnStartShootEvent);
     }
@@ -42,29 +42,29 @@ public class PlayerController : MonoBehaviour
         // animation playing.
         if (eventparam.PlayerState == PlayerStateEvent.PLAYER_STATE.READY)
         {
-            AnimatiorController.Play(AnimationReady);
+            AnimatorController.Play(AnimationReady);
         }
 
         if (eventparam.PlayerState == PlayerStateEvent.PLAYER_STATE.SHOOT)
         {
-            AnimatiorController.Play(AnimationShoot);
+            AnimatorController.Play(AnimationShoot);
         }
 
         if(eventparam.PlayerState == PlayerStateEvent.PLAYER_STATE.NEWTURN)
         {
-            AnimatiorController.Play(AnimationIdle);
+            AnimatorController.Play(AnimationIdle);
         }
     }
 
     IEnumerator PlayAnimationGoal()
     {
         yield return new WaitForSeconds(0.5f);
-        AnimatiorController.Play(AnimationGoal);
+        AnimatorController.Play(AnimationGoal);
     }
 
     void EndAnimationGoal()
     {
-        AnimatiorController.Play(AnimationIdle);
+        AnimatorController.Play(AnimationIdle);
     }
 
     /// <summary>
