@@ -8,11 +8,11 @@ public class FootballerMove : MonoBehaviour
     public float StartSideAndSpeedMove;
     public float TimeSwap;
     float ResetTimeSwap;
-    private Rigidbody2D BikerBody;
+    private Rigidbody2D FootballerBody;
     private Transform LocalStart;
     void Start()
     {
-        BikerBody = GetComponent<Rigidbody2D>();
+        FootballerBody = GetComponent<Rigidbody2D>();
         // Keeps the inspector value so every leg lasts as long as the first.
         ResetTimeSwap = TimeSwap;
     }
@@ -20,7 +20,7 @@ public class FootballerMove : MonoBehaviour
     void Update()
     {
         // Velocity is reapplied every frame, so anything else that sets it is overwritten.
-        BikerBody.velocity = new Vector2(StartSideAndSpeedMove, 0);
+        FootballerBody.velocity = new Vector2(StartSideAndSpeedMove, 0);
         if (TimeSwap > 0)
         {
             TimeSwap -= Time.deltaTime;

@@ -18,13 +18,13 @@ public class FootballerRunAside : MonoBehaviour
     {
         LocalStart = transform.position;
         AnimationController = GetComponent<Animator>();
-        EventManager.Instance.AddListener<Event.GoalEvent>(OnGoalTrue);
+        EventManager.Instance.AddListener<Event.GoalEvent>(OnGoalEvent);
         StartCoroutine(GiveSpeed());
     }
-    private void OnGoalTrue(Event.GoalEvent evenParam)
+    private void OnGoalEvent(Event.GoalEvent eventparam)
     {
         // A miss puts the runner back at its start and stops it until the delay runs out again.
-        if (evenParam.isGoal == false)
+        if (eventparam.isGoal == false)
         {
             transform.position = LocalStart;
             SpeedReal = 0;
@@ -57,6 +57,6 @@ public class FootballerRunAside : MonoBehaviour
     }
     private void OnDestroy()
     {
-        EventManager.Instance.RemoveListener<Event.GoalEvent>(OnGoalTrue);
+        EventManager.Instance.RemoveListener<Event.GoalEvent>(OnGoalEvent);
     }
 }

@@ -60,11 +60,11 @@ public class GameOverDialog : Dialog<GameOverDialog>
 
         AdsController.Instance.ShowAd(AdPlacement.Revive, new AdListenerContainer()
         {
-            OnAdCompleted = (network, placement, arg3) =>
+            OnAdCompleted = (network, placement, result) =>
             {
                 // Turns are granted only on a completed view. A skipped or unfinished ad leaves
                 // the dialog open.
-                if (arg3.IsCompletedView)
+                if (result.IsCompletedView)
                 {
                     // Sets the count to 2 outright instead of adding to it.
                     LevelManagerment.Instance.TurnPlay = 2;

@@ -5,7 +5,7 @@ using UnityEngine;
 public class LevelEvent : IEventParameterBase {
     public bool isDestroy;
 
-    public LevelEvent(bool evenBool) {
-        isDestroy = evenBool;
+    public LevelEvent(bool isDestroy) {
+        this.isDestroy = isDestroy;
     }
 }

@@ -80,7 +80,7 @@ public class LevelManagerment : MonoBehaviour
                 // Show ads game over
                 AdsController.Instance.ShowAd(AdPlacement.GameOver, AdNetwork.Admob, new AdListenerContainer()
                 {
-                    OnAdCompleted = (network, placement, arg3) =>
+                    OnAdCompleted = (network, placement, result) =>
                     {
                         // Game over shows whether the ad finishes or fails to load.
                         ShowGameOver();
@@ -218,7 +218,7 @@ public class LevelManagerment : MonoBehaviour
     public void PushScore(string leaderboardId, int score)
     {
         // The leaderboardId argument is not used; the fixed id string is always sent.
-        Social.ReportScore(score, "YOUR_LEADERBOARD_ID", succes => { });
+        Social.ReportScore(score, "YOUR_LEADERBOARD_ID", success => { });
     }
 
     /// <summary>

@@ -9,7 +9,7 @@ public class PageLoad : MonoBehaviour
     private void Start()
     {
         ImageLoading.fillAmount = 0;
-        StartCoroutine(Loading1());
+        StartCoroutine(Loading());
     }
 
    
@@ -18,7 +18,7 @@ public class PageLoad : MonoBehaviour
     /// Progress follows a fixed timeline and is tied to no real loading: 0.2 at 0.2 s, 0.6 at 0.7
     /// s, 0.8 at 1.7 s, full at 3.2 s.
     /// </summary>
-    IEnumerator Loading1()
+    IEnumerator Loading()
     {
         yield return new WaitForSeconds(0.2f);
         ImageLoading.fillAmount = 0.2f;
