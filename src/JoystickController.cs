@@ -60,7 +60,7 @@ public class JoystickController : MonoBehaviour, IDragHandler, IPointerDownHandl
     IEnumerator OnGoalDisplay()
     {
         yield return new WaitForSeconds(0.5f);
-        GameObject GoalDisplayObject = Instantiate(GoalDisplay, LevelManagerment.Instance.LocalInsertBackground.transform.position, LevelManagerment.Instance.LocalInsertBackground.transform.rotation) as GameObject;
+        Instantiate(GoalDisplay, LevelManagerment.Instance.LocalInsertBackground.transform.position, LevelManagerment.Instance.LocalInsertBackground.transform.rotation);
     }
     public void OnPointerDown(PointerEventData ped)
     {

@@ -44,7 +44,7 @@ public class LevelManagerment : MonoBehaviour
         TurnPlay = 3;
         DisplayTurnPlay();
         Time.timeScale = 1;
-        GameObject LoadingClone = Instantiate(PageLoading, LocalInsertBackground.transform.position, LocalInsertBackground.transform.rotation) as GameObject;
+        Instantiate(PageLoading, LocalInsertBackground.transform.position, LocalInsertBackground.transform.rotation);
     }
     private void LevelDestroy(Event.GoalEvent eventparam)
     {
@@ -126,17 +126,17 @@ public class LevelManagerment : MonoBehaviour
     {
         BallCurrent = PlayerPrefs.GetInt("BallType");
         // Saved types count from 1; an unset value of 0 gives index -1 and throws.
-        BallClone = Instantiate(BallList[BallCurrent - 1], LocalInsertBall.transform.position, LocalInsertBall.transform.rotation) as GameObject;
+        BallClone = Instantiate(BallList[BallCurrent - 1], LocalInsertBall.transform.position, LocalInsertBall.transform.rotation);
     }
     public void PlayerInsert()
     {
         PlayerCurrent = PlayerPrefs.GetInt("PlayerType");
-        PlayerClone = Instantiate(PlayerList[PlayerCurrent - 1], LocalInsertPlayer.transform.position, LocalInsertPlayer.transform.rotation) as GameObject;
+        PlayerClone = Instantiate(PlayerList[PlayerCurrent - 1], LocalInsertPlayer.transform.position, LocalInsertPlayer.transform.rotation);
     }
     public void BackgroundInsert()
     {
         BackGroundCurrent = PlayerPrefs.GetInt("BackgroundType");
-        BackgroundClone = Instantiate(BackgroundList[BackGroundCurrent - 1], LocalInsertBackground.transform.position, LocalInsertBackground.transform.rotation) as GameObject;
+        BackgroundClone = Instantiate(BackgroundList[BackGroundCurrent - 1], LocalInsertBackground.transform.position, LocalInsertBackground.transform.rotation);
     }
 
     public void LevelRandom()
@@ -168,7 +168,7 @@ public class LevelManagerment : MonoBehaviour
             SelectedStage = 0;
             SelectedLevel = 0;
         }
-        LevelClone = Instantiate(stages[SelectedStage].levels[SelectedLevel], LocalInsertLevel.transform.position, LocalInsertLevel.transform.rotation) as GameObject;
+        LevelClone = Instantiate(stages[SelectedStage].levels[SelectedLevel], LocalInsertLevel.transform.position, LocalInsertLevel.transform.rotation);
     }
 
     public void TakeRandomLevel()

@@ -106,7 +106,7 @@ public class OneTracker : MonoBehaviour
         {
             name = Regex.Replace(name, "[ ]", "_");
             // The float is widened to double for the analytics call.
-            FirebaseAnalytics.LogEvent(name, parameterName, (double)amount);
+            FirebaseAnalytics.LogEvent(name, parameterName, amount);
         }
         catch (Exception ex)
         {
