@@ -8,7 +8,7 @@ public class BallController : MonoBehaviour
 {
     private static BallController mInstance;
 
-#region Defaul size and scale
+#region Default size and scale
 
     private Vector3 DefaultSize;
     private Vector3 ScaleSize;

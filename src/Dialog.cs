@@ -14,7 +14,7 @@ public abstract class Dialog<T> : Dialog where T : Dialog<T>
     //--------------------------------------
 
     // You can optionally override in extended classes
-    // Always call MyBase.Awake();
+    // Always call base.Awake();
     protected virtual void Awake()
     {
         // Registers this object as the single instance; a later Awake of the same type replaces
@@ -25,7 +25,7 @@ public abstract class Dialog<T> : Dialog where T : Dialog<T>
     //--------------------------------------
 
     // You can override in extended classes
-    // Always call MyBase.OnDestroy();
+    // Always call base.OnDestroy();
     protected virtual void OnDestroy()
     {
         Instance = null;
